@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class GameMusic : MonoBehaviour
+{
+	public AudioClip[] songFiles;
+	public static AudioSource source;
+
+	private static GameMusic OR;
+
+	private void Awake()
+	{
+		OR = this;
+		source = GetComponent<AudioSource>();
+	}
+
+	/// <summary>
+	/// Plays clip nr from the scene instance's songFiles from the start; nr must be a valid index.
+	/// </summary>
+	public static void SetMusicNr(int nr)
+	{
+		source.clip = OR.songFiles[nr];
+		source.Play();
+        source.time = 0;
+
+    }
+}
