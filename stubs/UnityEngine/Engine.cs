@@ -40,6 +40,14 @@ namespace UnityEngine
 			public float due, rate;
 		}
 
+		/// <summary>
+		/// The objects of the loaded scene, in creation order.
+		/// </summary>
+		public static IEnumerable<GameObject> sceneObjects
+		{
+			get { return objects.ToList(); }
+		}
+
 		public static void AddScene(string name, Action build)
 		{
 			scenes[name] = build;
@@ -86,7 +94,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs the action at the start of the next frame.
+		/// Runs the action in the next frame, after Start and before Update, as a UI event is.
 		/// </summary>
 		public static void RunNextFrame(Action action)
 		{
@@ -122,9 +130,6 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			frame++;
-			List<Action> actions = nextFrame;
-			nextFrame = new List<Action>();
-			actions.ForEach(a => a());
 			if (editMode)
 			{
 				foreach (MonoBehaviour b in Behaviours().Where(b => b.GetType().IsDefined(typeof(ExecuteInEditMode), false)))
@@ -142,6 +147,19 @@ namespace UnityEngine
 				{
 					b.started = true;
 					Send(b, "Start");
+				}
+			}
+			List<Action> actions = nextFrame;
+			nextFrame = new List<Action>();
+			foreach (Action action in actions)
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					Report(e);
 				}
 			}
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))

@@ -79,8 +79,11 @@ namespace UnityEngine
 			{
 				if (transform != null)
 				{
-					newTransform.localPosition = transform.localPosition;
-					components.Remove(transform);
+					Transform old = transform;
+					newTransform.SetParent(old.parent);
+					old.SetParent(null);
+					newTransform.localPosition = old.localPosition;
+					components.Remove(old);
 				}
 				transform = newTransform;
 				components.Insert(0, newTransform);
