@@ -164,12 +164,12 @@ public class PlayJobTests
 		Assert.Equal(52, Performance.amount);
 		Assert.NotNull(GameObject.Find("Miss Blip(Clone)"));
 
-		Player.Run("key Alpha2");
-		Player.Run("wait 0.1");
+		HitCounter.amount = 2;
 		WaitForNote(1, 0.05f);
 		Player.Run("wait 0.5");
 		Assert.NotNull(GameObject.Find("Skip Blip(Clone)"));
-		Assert.Equal(44, Performance.amount);
+		Assert.Equal(0, HitCounter.amount);
+		Assert.Equal(48, Performance.amount);
 	}
 
 	[Fact]
@@ -235,5 +235,150 @@ public class PlayJobTests
 		Player.PlaySong(0);
 		Player.Run("click Pause Button", "click Select Song", "wait 0.1");
 		Assert.Equal("First", Application.loadedLevelName);
+	}
+}
+
+public class MoreJobTests
+{
+	[Fact]
+	public void Job12BonusRoundTurnsThrownBillsIntoSpentAGhiulAndScoreThenPlayGoesOn()
+	{
+		Player.Start();
+		Player.PlaySong(0);
+		for (int i = 0; i < 100; i++)
+		{
+			Player.Run("key E");
+		}
+		Player.Run("click Enter Bonus Button");
+		Assert.Equal(Menu.States.bonus, Menu.state);
+		Assert.Equal(75, TimeBar.amount);
+		AudioSource sounds = Player.Find<AudioSource>("Other Sounds");
+		Assert.Equal("dedicatii", sounds.clip.name);
+		Player.Run("wait 2.3");
+		Assert.Equal(75, TimeBar.amount);
+		Player.Run("wait 1.2");
+		Assert.InRange(TimeBar.amount, 62, 65);
+		Assert.Null(GameObject.Find("Violin Bow"));
+
+		for (int bill = 1; bill <= 34; bill++)
+		{
+			Player.Run("touch 0 -3.5", "move 0 0", "release");
+			if (bill == 2)
+			{
+				Assert.Equal(2, Spent.amount);
+				Assert.Equal(6, GhiulBar.amount);
+				Assert.Equal("stack 2", Player.Find<SpriteRenderer>("Stack").sprite.name);
+			}
+		}
+		Assert.Equal(1 + 1 + 5 + 5 + 10 + 10 + 50 + 50 + 100 + 100 + 200 + 200 + 22 * 500, Spent.amount);
+		Assert.Equal(1, GhiulManager.amount);
+		Assert.Equal("bravo", sounds.clip.name);
+		Player.Run("wait 1");
+		Assert.Null(GameObject.Find("Folded Bill(Clone)"));
+
+		Player.Run("wait 5");
+		Assert.Equal(Menu.States.resuming, Menu.state);
+		Assert.Equal(Spent.amount, Score.amount);
+		Player.Run("wait 2.6");
+		Assert.Equal(Menu.States.playing, Menu.state);
+		Assert.Equal(Spent.amount, Score.amount);
+		Assert.Equal(1, GameObject.Find("Violin").transform.localScale.x);
+		Assert.NotNull(GameObject.Find("Violin Bow"));
+	}
+
+	[Fact]
+	public void Job13AWatchedVideoEarnsAGhiul()
+	{
+		Player.Start();
+		Player.Run("click Play", "wait 1", "click Video");
+		Assert.False(SongButton.clickable);
+		Player.Run("wait 0.1");
+		Assert.True(SongButton.clickable);
+		Assert.Equal(1, GhiulManager.amount);
+		Assert.Equal("1", Player.Find<Text>("Ghiul Count").text);
+	}
+
+	[Fact]
+	public void Job14TestKeysPressButtonsChangeMetersPauseRestartAndClearData()
+	{
+		Player.Start();
+		Player.PlaySong(0);
+		Songs.songs[1].stars = 2;
+		SpriteRenderer button = Player.Find<SpriteRenderer>("Button 2");
+		Engine.SetKey(KeyCode.Alpha2, true);
+		Engine.RunFrame();
+		Assert.Equal("button down", button.sprite.name);
+		Engine.SetKey(KeyCode.Alpha2, false);
+		Engine.RunFrame();
+		Assert.Equal("button up", button.sprite.name);
+		Assert.Equal(46, Performance.amount);
+
+		Player.Run("key Q", "key Q", "key W", "key E");
+		Assert.Equal(46, Performance.amount);
+		Assert.Equal(-122.5f, GameObject.Find("Bonus Bar Fill").transform.localPosition.y);
+		Player.Run("key Z", "key L");
+		Assert.Contains("Reset stars", Player.printed.ToString());
+		Assert.Equal(0, Songs.songs[1].stars);
+		Assert.False(Songs.songs[0].purchased);
+		Player.Run("key P");
+		Assert.Equal(Menu.States.paused, Menu.state);
+		Player.Run("key R");
+		Assert.Equal(Menu.States.resuming, Menu.state);
+		Assert.Equal(50, Performance.amount);
+	}
+
+	[Fact]
+	public void Job15SongEditorRecordsTapsPerTrackAndPrintsThemAsSongNotes()
+	{
+		Player.Start();
+		Engine.Load("SongEditor");
+		Player.Run("wait 3.6", "key Alpha1", "wait 0.5", "key Alpha1", "key Alpha3", "key Escape");
+		string[] taps = Player.Find<Text>("Track 1").text.Split('\n');
+		Assert.Equal(3, taps.Length);
+		string tap3 = Player.Find<Text>("Track 3").text.TrimEnd('\n');
+		Assert.Contains(",\nnew SongNotes (\nnew float[] {" + (float.Parse(taps[0]) - 3.5f) + "f, " + (float.Parse(taps[1]) - 3.5f) + "f},\nnew float[0],\nnew float[] {"
+			+ (float.Parse(tap3) - 3.5f) + "f},\nnew float[0]\n)", Player.printed.ToString());
+	}
+
+	[Fact]
+	public void Job16StickToLineSnapsOntoItsLineInEditModeOnly()
+	{
+		Player.Start();
+		Player.PlaySong(0);
+		Transform spawn = GameObject.Find("Spawn Pos 1").transform;
+		spawn.position = new Vector3(0, 4, 1);
+		Player.Run("wait 0.1");
+		Assert.Equal(0, spawn.position.x);
+		Engine.editMode = true;
+		try
+		{
+			Engine.RunFrame();
+		}
+		finally
+		{
+			Engine.editMode = false;
+		}
+		Assert.Equal(-1.5f, spawn.position.x);
+	}
+
+	[Fact]
+	public void Job17ResolutionAdapterStretchesByTheScreenAspect()
+	{
+		Screen.width = 720;
+		try
+		{
+			Player.Start();
+			Player.PlaySong(0);
+			Player.Run("wait 1.1");
+		}
+		finally
+		{
+			Screen.width = 800;
+		}
+		Assert.Equal(0.9f, ResolutionAdapter.widthCoeff, 4);
+		Assert.Equal(0.9f, Player.Find<ViolinTransition>("Violin").initialScale.x, 4);
+		Assert.Equal(0.9f, GameObject.Find("Background").transform.localScale.x, 4);
+		Assert.Equal(0.45f, GameObject.Find("Violin Bow").transform.localPosition.x, 4);
+		Assert.Equal(-1.5f / 0.9f, Player.Notes()[0].transform.position.x, 4);
 	}
 }
