@@ -152,7 +152,10 @@ public class PlayJobTests
 		Assert.DoesNotContain(Player.Notes(), n => n.color == 0);
 
 		WaitForNote(3, 0.45f);
-		Player.Run("key Alpha4");
+		Player.Run("touch 1.5 -3");
+		Assert.Equal("button down", Player.Find<SpriteRenderer>("Button 4").sprite.name);
+		Player.Run("release");
+		Assert.Equal("button up", Player.Find<SpriteRenderer>("Button 4").sprite.name);
 		WaitForNote(2, 0.7f);
 		Player.Run("key Alpha3");
 		Assert.Equal(225, Score.amount);
@@ -258,6 +261,7 @@ public class MoreJobTests
 		Assert.Equal(75, TimeBar.amount);
 		Player.Run("wait 1.2");
 		Assert.InRange(TimeBar.amount, 62, 65);
+		Assert.InRange(GameObject.Find("Bonus Panel").transform.position.y, -0.01f, 0);
 		Assert.Null(GameObject.Find("Violin Bow"));
 
 		for (int bill = 1; bill <= 34; bill++)

@@ -41,7 +41,7 @@ public class RuleTests
 		Player.Run("key W", "key W", "key W");
 		Assert.Equal(0, Performance.amount);
 		Assert.Equal(1, Player.Count("changing state to lost"));
-		Assert.Equal(1, Player.Count("interstitial shown\n") - 1);
+		Assert.Equal(2, Player.Count("interstitial shown"));
 	}
 
 	[Fact]
