@@ -120,7 +120,7 @@ public static class Scenes
 
 		Spawner spawner = Make("Spawner", 0, 0).AddComponent<Spawner>();
 		spawner.container = Make("Notes", 0, 0).transform;
-		spawner.note = Blip("Note", "note");
+		spawner.note = Prefab("Note", "note");
 		Box(spawner.note, 0.5f, 0.5f);
 		spawner.note.tag = "Note";
 		Note notePrefab = spawner.note.AddComponent<Note>();
@@ -207,7 +207,7 @@ public static class Scenes
 		Stack stack = stackObject.AddComponent<Stack>();
 		stack.stacked = Sprites("stack", 7);
 		stack.folded = Sprites("folded", 7);
-		stack.foldedPrefab = Blip("Folded Bill", "folded");
+		stack.foldedPrefab = Prefab("Folded Bill", "folded");
 		stack.foldedPrefab.tag = "Folded Money";
 		Box(stack.foldedPrefab, 1.5f, 1);
 		stack.foldedPrefab.AddComponent<CurrentFolded>();
@@ -293,17 +293,23 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A prefab with a sprite, and MoveAndGrow unless it is a note.
+	/// A prefab with a sprite.
 	/// </summary>
-	private static GameObject Blip(string name, string sprite)
+	private static GameObject Prefab(string name, string sprite)
 	{
 		GameObject prefab = Make(name, 0, 0);
 		Sprite(prefab, sprite);
-		if (name != "Note")
-		{
-			prefab.AddComponent<MoveAndGrow>();
-		}
 		Engine.Prefab(prefab);
+		return prefab;
+	}
+
+	/// <summary>
+	/// A prefab with a sprite that moves up, grows and is gone after a moment.
+	/// </summary>
+	private static GameObject Blip(string name, string sprite)
+	{
+		GameObject prefab = Prefab(name, sprite);
+		prefab.AddComponent<MoveAndGrow>();
 		return prefab;
 	}
 

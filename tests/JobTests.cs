@@ -8,9 +8,9 @@ using Xunit;
 /// </summary>
 public class JobTests
 {
-	private static GameObject[] SongButtons()
+	private static SongButton[] SongButtons()
 	{
-		return GameObject.FindGameObjectsWithTag("Untagged").Where(o => o.GetComponent<SongButton>() != null).ToArray();
+		return GameObject.FindGameObjectsWithTag("Untagged").Select(o => o.GetComponent<SongButton>()).Where(b => b != null).ToArray();
 	}
 
 	[Fact]
@@ -64,11 +64,11 @@ public class JobTests
 		Songs.songs[0].stars = 2;
 		Engine.Load("First");
 		Player.Run("wait 0.1", "click Play", "wait 1");
-		GameObject[] buttons = SongButtons();
+		SongButton[] buttons = SongButtons();
 		Assert.Equal(3, buttons.Length);
-		Assert.Equal(new[] {"Author Two", "Song Two", "2"}, new[] {"Author", "Name", "Price"}.Select(t => buttons[1].transform.Cast<Transform>().First(c => c.name == t + "(Clone)").GetComponent<TextMesh>().text));
-		Assert.Equal(new[] {false, true, true}, buttons.Select(b => b.transform.Cast<Transform>().First(c => c.name == "Lock(Clone)").gameObject.activeSelf));
-		Assert.Equal(new[] {"full star", "full star", "empty star"}, buttons[0].transform.GetComponentInChildren<Stars>().renderers.Select(r => r.sprite.name));
+		Assert.Equal(new[] {"Author Two", "Song Two", "2"}, new[] {buttons[1].authorText.text, buttons[1].nameText.text, buttons[1].priceText.text});
+		Assert.Equal(new[] {false, true, true}, buttons.Select(b => b.lockObj.activeSelf));
+		Assert.Equal(new[] {"full star", "full star", "empty star"}, buttons[0].stars.renderers.Select(r => r.sprite.name));
 
 		Player.Run("touch 0 2", "move 0 3", "move 0 5");
 		Assert.InRange(Camera.main.transform.position.y, -2, -0.5f);
@@ -87,7 +87,7 @@ public class JobTests
 
 		Player.Run("touch 0 -4", "release");
 		Assert.Equal(2, GhiulManager.amount);
-		Assert.True(SongButtons()[2].transform.Cast<Transform>().First(c => c.name == "Lock(Clone)").gameObject.activeSelf);
+		Assert.True(SongButtons()[2].lockObj.activeSelf);
 
 		Player.Run("touch 0 -1", "release");
 		Assert.Equal(0, GhiulManager.amount);
@@ -95,7 +95,7 @@ public class JobTests
 		Assert.Equal("First", Application.loadedLevelName);
 		Engine.Load("First");
 		Player.Run("wait 0.1");
-		Assert.False(SongButtons()[1].transform.Cast<Transform>().First(c => c.name == "Lock(Clone)").gameObject.activeSelf);
+		Assert.False(SongButtons()[1].lockObj.activeSelf);
 	}
 
 	[Fact]

@@ -13,7 +13,6 @@ namespace ChartboostSDK
 
 	public enum CBImpressionError
 	{
-		NoAdFound
 	}
 
 	public static class Chartboost
@@ -40,14 +39,6 @@ namespace ChartboostSDK
 		/// </summary>
 		public static void showRewardedVideo(CBLocation location)
 		{
-			if (!hasRewardedVideo(location))
-			{
-				if (didFailToLoadRewardedVideo != null)
-				{
-					didFailToLoadRewardedVideo(location, CBImpressionError.NoAdFound);
-				}
-				return;
-			}
 			watched.Add(location);
 			Console.WriteLine("rewarded video shown");
 			Engine.RunNextFrame(() =>

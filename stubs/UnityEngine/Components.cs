@@ -43,7 +43,7 @@ namespace UnityEngine
 	/// </summary>
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 
 		internal override Vector2 centre { get { return transform.position; } }
 		internal override Vector2 halfSize { get { return new Vector2(size.x / 2, size.y / 2); } }

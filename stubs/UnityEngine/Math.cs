@@ -9,7 +9,6 @@ namespace UnityEngine
 		public float x, y;
 
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 
 		public Vector2(float x, float y)
 		{
@@ -32,7 +31,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 
 		public Vector3(float x, float y, float z = 0)
@@ -73,8 +71,6 @@ namespace UnityEngine
 			}
 			return current + toTarget / distance * maxDistanceDelta;
 		}
-
-		public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
 	}
 
 	public struct Quaternion

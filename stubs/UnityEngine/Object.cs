@@ -9,13 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		private string ownName;
-
-		public virtual string name
-		{
-			get { return ownName; }
-			set { ownName = value; }
-		}
+		public string name;
 
 		public static void Destroy(Object obj, float t = 0f)
 		{
@@ -114,13 +108,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
-		public override string name
-		{
-			get { return gameObject.name; }
-			set { gameObject.name = value; }
 		}
 
 		public T GetComponent<T>()

@@ -4,7 +4,6 @@ namespace UnityEngine.UI
 	public class Text : Component
 	{
 		public string text = string.Empty;
-		public Color color = Color.white;
 	}
 
 	public class Image : Component
