@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Plays the host's part: loads the first scene, then reads one command a line from standard input
-/// (wait S, click NAME, touch X Y, move X Y, release, key K, show) and runs it.
+/// (wait S, click NAME, touch X Y, move X Y, release, key K, screen W H, edit NAME X Y, show) and runs it.
 /// </summary>
 public static class Program
 {
@@ -74,14 +74,42 @@ public static class Program
 			Engine.SetKey(key, false);
 			Engine.RunFrame();
 		}
+		else if (words[0] == "screen" && words.Length == 3 && int.TryParse(words[1], out int width) && int.TryParse(words[2], out int height) && width > 0 && height > 0)
+		{
+			Screen.width = width;
+			Screen.height = height;
+		}
+		else if (words[0] == "edit" && words.Length >= 4 && !float.IsNaN(numbers[^2]) && !float.IsNaN(numbers[^1]))
+		{
+			Edit(string.Join(" ", words.Skip(1).SkipLast(2)), numbers[^2], numbers[^1]);
+		}
 		else if (line.Trim() == "show")
 		{
 			Show();
 		}
 		else
 		{
-			Console.WriteLine("cannot read \"" + line.Trim() + "\": try wait S, click NAME, touch X Y, move X Y, release, key K or show");
+			Console.WriteLine("cannot read \"" + line.Trim() + "\": try wait S, click NAME, touch X Y, move X Y, release, key K, screen W H, edit NAME X Y or show");
 		}
+	}
+
+	/// <summary>
+	/// As the editor does when its user drags an object with the game stopped: places it, keeping its z,
+	/// and runs one edit-mode frame.
+	/// </summary>
+	private static void Edit(string name, float x, float y)
+	{
+		GameObject edited = GameObject.Find(name);
+		if (edited == null)
+		{
+			Console.WriteLine(name + " is not on screen");
+			return;
+		}
+		edited.transform.position = new Vector3(x, y, edited.transform.position.z);
+		Engine.editMode = true;
+		Engine.RunFrame();
+		Engine.editMode = false;
+		Console.WriteLine(edited.name + " " + (Vector2) edited.transform.position);
 	}
 
 	/// <summary>

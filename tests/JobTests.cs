@@ -353,31 +353,26 @@ public class MoreJobTests
 		spawn.position = new Vector3(0, 4, 1);
 		Player.Run("wait 0.1");
 		Assert.Equal(0, spawn.position.x);
-		Engine.editMode = true;
-		try
-		{
-			Engine.RunFrame();
-		}
-		finally
-		{
-			Engine.editMode = false;
-		}
+		Player.Run("edit Spawn Pos 1 0 4");
 		Assert.Equal(-1.5f, spawn.position.x);
+		Assert.Equal(1, spawn.position.z);
+		Assert.Contains("Spawn Pos 1 (-1.50, 4.00)", Player.printed.ToString());
+		Assert.False(Engine.editMode);
 	}
 
 	[Fact]
 	public void Job17ResolutionAdapterStretchesByTheScreenAspect()
 	{
-		Screen.width = 720;
+		Player.Start();
 		try
 		{
-			Player.Start();
+			Player.Run("screen 720 1280");
 			Player.PlaySong(0);
 			Player.Run("wait 1.1");
 		}
 		finally
 		{
-			Screen.width = 800;
+			Player.Run("screen 800 1280");
 		}
 		Assert.Equal(0.9f, ResolutionAdapter.widthCoeff, 4);
 		Assert.Equal(0.9f, Player.Find<ViolinTransition>("Violin").initialScale.x, 4);
