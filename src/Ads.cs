@@ -18,6 +18,7 @@ public class Ads : MonoBehaviour
 	private void Awake()
 	{
 		interstitial = new InterstitialAd(ADMOB_INT);
+		interstitial.AdLoaded += (sender, args) => interstitial.Show();
 		if (Application.loadedLevelName == "First")
 		{
 			ShowBanner();
@@ -47,8 +48,7 @@ public class Ads : MonoBehaviour
 	
 	public static void ShowInterstitial()
 	{
-		// Each call builds a new request, and the show happens only if IsLoaded is already true at
-		// this moment.
+		// Each call builds a new request; the ad shows now if already loaded, else once it loads.
 		requestInterstitial();
 		if (interstitial.IsLoaded())
 		{
@@ -67,10 +67,15 @@ public class Ads : MonoBehaviour
     
 		// Song buttons stay unclickable until a complete, fail, dismiss or close handler fires.
 		DisableSongButtons();
+		Chartboost.didCompleteRewardedVideo -= IncreaseGhiulsAndUnsubscribe;
 		Chartboost.didCompleteRewardedVideo += IncreaseGhiulsAndUnsubscribe;
+		Chartboost.didCompleteRewardedVideo -= EnableButtonsOnSuccess;
 		Chartboost.didCompleteRewardedVideo += EnableButtonsOnSuccess;
+        Chartboost.didFailToLoadRewardedVideo -= EnableButtonsOnFailure;
         Chartboost.didFailToLoadRewardedVideo += EnableButtonsOnFailure;
+        Chartboost.didDismissRewardedVideo -= EnableButtonsOnDismissOrClose;
         Chartboost.didDismissRewardedVideo += EnableButtonsOnDismissOrClose;
+        Chartboost.didCloseRewardedVideo -= EnableButtonsOnDismissOrClose;
         Chartboost.didCloseRewardedVideo += EnableButtonsOnDismissOrClose;
     }
 

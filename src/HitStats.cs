@@ -24,7 +24,7 @@ public class HitStats : MonoBehaviour {
 
 	void Awake ()
 	{
-		startTime = 9999;
+		startTime = -9999;
 	}
 
 	public void Pulse ()

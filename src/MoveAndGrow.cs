@@ -17,7 +17,7 @@ public class MoveAndGrow : MonoBehaviour {
 		startTime = Time.time;
 		direction = new Vector3 (horizontalSpeed,verticalSpeed,0);
 		// Movement and growth are per second, but growth compounds each frame.
-		Destroy (gameObject, timeToLive);
+		Destroy (gameObject, shrinkBack ? 2 * timeToLive : timeToLive);
 	}
 
 	void Update () 

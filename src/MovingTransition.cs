@@ -27,10 +27,10 @@ public class MovingTransition : MonoBehaviour {
 		// Objects tagged 4.6UI keep their own initial placement.
 		if (tag != "4.6UI") {
 			if (initiallyHidden) {
-				transform.localPosition = hidePos.position;
+				transform.position = hidePos.position;
 			}
 			else {
-				transform.localPosition = showPos.position;
+				transform.position = showPos.position;
 			}
 		}
 	}

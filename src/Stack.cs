@@ -52,7 +52,7 @@ public class Stack : MonoBehaviour
 
 	public void NextBill()
 	{
-		if(currentMoneyIndex >= stacked.Length)
+		if(currentMoneyIndex >= stacked.Length - 1)
 		{
 			return;
 		}

@@ -1,4 +1,5 @@
 using System.Linq;
+using ChartboostSDK;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -141,6 +142,7 @@ public class PlayJobTests
 	{
 		Player.Start();
 		Player.PlaySong(0);
+		Assert.Equal(0, Player.Find<TextMesh>("Combo").color.a);
 		WaitForNote(0, 0.05f);
 		Player.Run("key Alpha1");
 		Assert.Equal(100, Score.amount);
@@ -216,13 +218,14 @@ public class PlayJobTests
 		Player.Run("wait 2", "click Pause Button");
 		Assert.True(GameObject.Find("Pause Menu").activeSelf);
 		Assert.True(AudioListener.pause);
-		Assert.EndsWith("banner shown\ninterstitial shown\n", Player.printed.ToString());
+		Assert.EndsWith("banner shown\n", Player.printed.ToString());
 		Note note = Player.Notes()[0];
 		Vector3 where = note.transform.position;
 		float songTime = Spawner.SongTime();
 		float noteDelay = note.pauseDelay, songDelay = Spawner.pauseDelay;
 
 		Player.Run("wait 3", "click Resume", "wait 2.5");
+		Assert.Equal(2, Player.Count("interstitial shown"));
 		Assert.Equal(Menu.States.playing, Menu.state);
 		Assert.Equal(where, note.transform.position);
 		Assert.Equal(note.pauseDelay - noteDelay, Spawner.pauseDelay - songDelay);
@@ -294,7 +297,12 @@ public class MoreJobTests
 	public void Job13AWatchedVideoEarnsAGhiul()
 	{
 		Player.Start();
-		Player.Run("click Play", "wait 1", "click Video");
+		Chartboost.watchToEnd = false;
+		Player.Run("click Play", "wait 1", "click Video", "wait 0.1");
+		Chartboost.watchToEnd = true;
+		Assert.True(SongButton.clickable);
+		Assert.Equal(0, GhiulManager.amount);
+		Player.Run("click Video");
 		Assert.False(SongButton.clickable);
 		Player.Run("wait 0.1");
 		Assert.True(SongButton.clickable);

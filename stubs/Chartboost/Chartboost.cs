@@ -1,5 +1,6 @@
 // Stand-in for the rewarded video SDK, which is not rebuilt here: a video is cached for each
-// location from the start; the viewer watches a shown one to its end on the next frame.
+// location from the start; on the next frame the viewer watches a shown one to its end, or
+// dismisses it when watchToEnd is false.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,6 +20,8 @@ namespace ChartboostSDK
 	{
 		private static readonly HashSet<CBLocation> watched = new HashSet<CBLocation>();
 
+		public static bool watchToEnd = true;
+
 		public static event Action<CBLocation, int> didCompleteRewardedVideo;
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadRewardedVideo;
 		public static event Action<CBLocation> didDismissRewardedVideo;
@@ -35,7 +38,7 @@ namespace ChartboostSDK
 		}
 
 		/// <summary>
-		/// Plays the cached video; the viewer watches to the end, earning one reward.
+		/// Plays the cached video; a viewer who watches to the end earns one reward.
 		/// </summary>
 		public static void showRewardedVideo(CBLocation location)
 		{
@@ -43,6 +46,14 @@ namespace ChartboostSDK
 			Console.WriteLine("rewarded video shown");
 			Engine.RunNextFrame(() =>
 			{
+				if (!watchToEnd)
+				{
+					if (didDismissRewardedVideo != null)
+					{
+						didDismissRewardedVideo(location);
+					}
+					return;
+				}
 				if (didCompleteRewardedVideo != null)
 				{
 					didCompleteRewardedVideo(location, 1);

@@ -1,6 +1,7 @@
 // Stand-in for the mobile ads SDK, which is not rebuilt here: there is no ad server, so a loaded
 // request makes an ad ready, and showing or hiding prints a line for the player to see.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -64,13 +65,25 @@ namespace GoogleMobileAds.Api
 	{
 		private bool loaded;
 
+		public event EventHandler<EventArgs> AdLoaded;
+
 		public InterstitialAd(string adUnitId)
 		{
 		}
 
+		/// <summary>
+		/// The ad is ready on the next frame, as the answer of an ad server comes later.
+		/// </summary>
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
+			Engine.RunNextFrame(() =>
+			{
+				loaded = true;
+				if (AdLoaded != null)
+				{
+					AdLoaded(this, EventArgs.Empty);
+				}
+			});
 		}
 
 		public bool IsLoaded()
