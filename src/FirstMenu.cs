@@ -35,8 +35,8 @@ public class FirstMenu : MonoBehaviour
                     splash.StartHiding();
                 }
 
-                // Needs OR, which Start assigns before the first state set.
-                OR.StartCoroutine(OR.WaitAndSelect());
+                // Needs instance, which Start assigns before the first state set.
+                instance.StartCoroutine(instance.WaitAndSelect());
             }
 
             if(state == States.toSplash)
@@ -54,7 +54,7 @@ public class FirstMenu : MonoBehaviour
                     select.StartHiding();
                 }
 
-                OR.StartCoroutine(OR.WaitAndSplash());
+                instance.StartCoroutine(instance.WaitAndSplash());
             }
         }
     }
@@ -66,7 +66,7 @@ public class FirstMenu : MonoBehaviour
     /// <summary>
     /// Static handle to the scene instance, used only to start coroutines from static code.
     /// </summary>
-    private static FirstMenu OR;
+    private static FirstMenu instance;
 
     private void Awake()
     {
@@ -86,7 +86,7 @@ public class FirstMenu : MonoBehaviour
 
     private void Start()
     {
-        OR = this;
+        instance = this;
         state = States.splash;
     }
 

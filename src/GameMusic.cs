@@ -5,11 +5,11 @@ public class GameMusic : MonoBehaviour
 	public AudioClip[] songFiles;
 	public static AudioSource source;
 
-	private static GameMusic OR;
+	private static GameMusic instance;
 
 	private void Awake()
 	{
-		OR = this;
+		instance = this;
 		source = GetComponent<AudioSource>();
 	}
 
@@ -18,7 +18,7 @@ public class GameMusic : MonoBehaviour
 	/// </summary>
 	public static void SetMusicNr(int nr)
 	{
-		source.clip = OR.songFiles[nr];
+		source.clip = instance.songFiles[nr];
 		source.Play();
         source.time = 0;
 
