@@ -151,7 +151,7 @@ public class Spawner : MonoBehaviour {
 		// Only the note whose count reaches totalNotes is flagged as last.
 		if (spawnedSoFar == songNotes.totalNotes) 
 		{
-			newNote.GetComponent<Note>().isLast = true;
+			noteScript.isLast = true;
 		}
 
 		SetPercentages ();

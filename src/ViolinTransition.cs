@@ -52,11 +52,10 @@ public class ViolinTransition : MonoBehaviour {
 
 	void Grow ()
 	{
-		Transform attach = attached;
 		// Moves 5 scale units per second, e.g. from (1,1,1) to the 0.1 target takes about 0.25s.
 		Vector3 scale = Vector3.MoveTowards(transform.localScale,initialScale,SPEED * Time.deltaTime);
 		transform.localScale = scale;
-		attach.localScale = scale;
+		attached.localScale = scale;
 		if (Vector3.Distance (transform.localScale, initialScale) <= EPSILON) 
 		{
 			FinishedGrowing ();
@@ -65,10 +64,9 @@ public class ViolinTransition : MonoBehaviour {
 
 	void Shrink ()
 	{
-		Transform attach = attached;
 		Vector3 scale = Vector3.MoveTowards(transform.localScale,TARGET_SCALE,SPEED * Time.deltaTime);
 		transform.localScale = scale;
-		attach.localScale = scale;
+		attached.localScale = scale;
 		if (Vector3.Distance (transform.localScale, TARGET_SCALE) <= EPSILON) 
 		{
 			FinishedShrinking ();
