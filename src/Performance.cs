@@ -15,7 +15,7 @@ public class Performance : MonoBehaviour {
 	static readonly int RED_YELLOW_CENTER = 33;
 	static readonly int YELLOW_GREEN_CENTER = 66;
 
-	static readonly int TR_INT = 2 * TRANSITION_DISTANCE;
+	static readonly int TRANSITION_WIDTH = 2 * TRANSITION_DISTANCE;
 	
 	public SpriteRenderer greenGlow;
 	public SpriteRenderer yellowGlow;
@@ -41,9 +41,9 @@ public class Performance : MonoBehaviour {
 			newPos.y = CURSOR_EMPTY + (_amount / 100f) * CURSOR_LENGTH;
 			instance.cursor.localPosition = newPos;
 			
-			instance.redGlow.color = new Color(1f, 1f, 1f, instance.RedTransp());
-			instance.greenGlow.color = new Color(1f, 1f, 1f, instance.GreenTransp());
-			instance.yellowGlow.color = new Color(1f, 1f, 1f, instance.YellowTransp());
+			instance.redGlow.color = new Color(1f, 1f, 1f, instance.RedAlpha());
+			instance.greenGlow.color = new Color(1f, 1f, 1f, instance.GreenAlpha());
+			instance.yellowGlow.color = new Color(1f, 1f, 1f, instance.YellowAlpha());
 		}
 	}
 	
@@ -73,7 +73,7 @@ public class Performance : MonoBehaviour {
 		amount = INITIAL_AMOUNT;
 	}
 	
-	float RedTransp() {
+	float RedAlpha() {
 		if (amount <= RED_YELLOW_CENTER - TRANSITION_DISTANCE) {
 			return 1;
 		}
@@ -82,11 +82,11 @@ public class Performance : MonoBehaviour {
 		}
 		else {
 			// Fades over 30..36; at 33 red alpha is 0.5.
-			return 1 - ((amount - (RED_YELLOW_CENTER - TRANSITION_DISTANCE)) / (float) TR_INT);
+			return 1 - ((amount - (RED_YELLOW_CENTER - TRANSITION_DISTANCE)) / (float) TRANSITION_WIDTH);
 		}
 	}
 	
-	float GreenTransp() {
+	float GreenAlpha() {
 		if (amount <= YELLOW_GREEN_CENTER - TRANSITION_DISTANCE) {
 			return 0;
 		}
@@ -95,18 +95,18 @@ public class Performance : MonoBehaviour {
 		}
 		else {
 			// Fades in over 63..69; at 66 green alpha is 0.5.
-			return (amount - (YELLOW_GREEN_CENTER - TRANSITION_DISTANCE)) / (float) TR_INT;
+			return (amount - (YELLOW_GREEN_CENTER - TRANSITION_DISTANCE)) / (float) TRANSITION_WIDTH;
 		}
 	}
 	
-	float YellowTransp() {
+	float YellowAlpha() {
 		// Yellow fills whatever red or green leaves, so below 50 it mirrors red and above it
 		// mirrors green.
 		if (amount <= 50) {
-			return 1 - RedTransp();
+			return 1 - RedAlpha();
 		}
 		else {
-			return 1 - GreenTransp();
+			return 1 - GreenAlpha();
 		}
 	}
 }
