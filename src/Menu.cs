@@ -171,23 +171,23 @@ public class Menu : MonoBehaviour {
 	/// 0.66..0.90 and earns two stars.
 	/// </summary>
 	public static void Win(float per) {
-		float upCoeff = ONE_STAR / 100f;
-		float lowCoeff = TWO_STARS / 100f;
-		float uppCoeff = THREE_STARS / 100f;
+		float oneStarCoeff = ONE_STAR / 100f;
+		float twoStarsCoeff = TWO_STARS / 100f;
+		float threeStarsCoeff = THREE_STARS / 100f;
 		int starsNr = 0;
 		
-		if (0f <= per && per < upCoeff) {
+		if (0f <= per && per < oneStarCoeff) {
 			starsNr = 0;
 		}
-		if (upCoeff <= per && per < lowCoeff) {
+		if (oneStarCoeff <= per && per < twoStarsCoeff) {
 			starsNr = 1;
 		}
-		if (lowCoeff <= per && per < uppCoeff) {
+		if (twoStarsCoeff <= per && per < threeStarsCoeff) {
 			starsNr = 2;
 		}
 		// An upper bound of 100 on a 0..1 fraction never excludes anything; values below zero
 		// leave starsNr at zero.
-		if (uppCoeff <= per && per < 100f) {
+		if (threeStarsCoeff <= per && per < 100f) {
 			starsNr = 3;
 		}
 

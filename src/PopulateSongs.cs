@@ -43,9 +43,9 @@ public class PopulateSongs : MonoBehaviour {
 	{
 		for (int i = 0; i < nrOfSongs; i++) 
 		{
-			float var = -(i * distance);
+			float offset = -(i * distance);
 			// Button i sits i spacings below the anchor.
-			GameObject b = Instantiate (button, new Vector3 (0, start + var, transform.position.z), Quaternion.identity) as GameObject;
+			GameObject b = Instantiate (button, new Vector3 (0, start + offset, transform.position.z), Quaternion.identity) as GameObject;
 			b.GetComponent<SongButton> ().SetAttributes (Songs.songs [i].author, Songs.songs [i].name, Songs.songs [i].stars, i,Songs.songs[i].purchased,Songs.songs[i].price);
 			b.transform.parent = transform;
 		}

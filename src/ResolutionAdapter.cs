@@ -40,9 +40,9 @@ public class ResolutionAdapter : MonoBehaviour {
 		}
 	
 		for (int i = 0; i < toScaleX.Length; ++i) {
-			Vector3 newScale = toScaleX[i].localPosition;
-			newScale.x *= widthCoeff;
-			toScaleX[i].localPosition = newScale;
+			Vector3 newPos = toScaleX[i].localPosition;
+			newPos.x *= widthCoeff;
+			toScaleX[i].localPosition = newPos;
 		}
 		
 		for (int i = 0; i < toRotate.Length; ++i) {

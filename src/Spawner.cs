@@ -161,10 +161,10 @@ public class Spawner : MonoBehaviour {
 	{
 		float percentage = ((float) spawnedSoFar) / ((float) songNotes.totalNotes) * 100;
 		// Rounded up, e.g. 1 of 300 notes (0.33%) shows 1%.
-		int anyMorePercentage = Mathf.CeilToInt (percentage);
+		int roundedPercentage = Mathf.CeilToInt (percentage);
 		foreach (Text text in percentageTexts) 
 		{
-			text.text = anyMorePercentage + "%";
+			text.text = roundedPercentage + "%";
 		}
 	}
 
