@@ -17,7 +17,7 @@ public class ResolutionAdapter : MonoBehaviour {
 	/// Computed in Awake so Note.Start and other Start methods read the coefficient already set.
 	/// </summary>
 	void Awake() {
-		ratio = (float) Screen.width / (float) Screen.height;
+		ratio = (float) Screen.width / Screen.height;
 		widthCoeff = ratio / DEFAULT_RATIO;
 		
 		GameObject.Find("Violin").GetComponent<ViolinTransition>().initialScale = new Vector3(widthCoeff, 1f, 1f);

@@ -159,7 +159,7 @@ public class Spawner : MonoBehaviour {
 
 	private void SetPercentages()
 	{
-		float percentage = ((float) spawnedSoFar) / ((float) songNotes.totalNotes) * 100;
+		float percentage = (float) spawnedSoFar / songNotes.totalNotes * 100;
 		// Rounded up, e.g. 1 of 300 notes (0.33%) shows 1%.
 		int roundedPercentage = Mathf.CeilToInt (percentage);
 		foreach (Text text in percentageTexts) 
@@ -174,7 +174,7 @@ public class Spawner : MonoBehaviour {
 		Spawner.spawningNotes = false;
 
 		// Hit ratio, e.g. 150 hits of 200 notes passes 0.75.
-		Menu.Win(((float) notesHit) / ((float) songNotes.totalNotes));
+		Menu.Win((float) notesHit / songNotes.totalNotes);
 	}
 
 	public IEnumerator WaitAndAdvance ()
