@@ -164,7 +164,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 			{
-				if (b.enabled && b.gameObject.activeInHierarchy)
+				if (b.gameObject.activeInHierarchy)
 				{
 					Send(b, "Update");
 				}
@@ -192,7 +192,7 @@ namespace UnityEngine
 
 		private static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		internal static IEnumerable<Collider2D> Colliders()
@@ -405,11 +405,6 @@ namespace UnityEngine
 					made = (Component) Activator.CreateInstance(c.GetType(), true);
 					made.gameObject = copy;
 					copy.components.Add(made);
-				}
-				MonoBehaviour behaviour = made as MonoBehaviour;
-				if (behaviour != null)
-				{
-					behaviour.enabled = ((MonoBehaviour) c).enabled;
 				}
 				map[c] = made;
 			}

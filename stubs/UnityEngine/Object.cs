@@ -211,7 +211,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		public bool enabled = true;
 		internal bool awoken, started;
 
 		/// <summary>
